@@ -50,9 +50,8 @@ public class AndroidPlugin : MonoBehaviour
 	{
 		string sourceFile = Path.Combine (dir, imageName);
 		
-		// hh is a 12-hour hour with no AM/PM, so 03:00 and 15:00 give the same name. Names only
-		// change once per second.
-		string ScreenFileName = ("Egg_Screenshot_") + DateTime.Now.ToString (("MMddyyyyhhmmss")) + (".png");
+		// Names only change once per second.
+		string ScreenFileName = ("Egg_Screenshot_") + DateTime.Now.ToString (("MMddyyyyHHmmss")) + (".png");
 		
 		string destFile = ("/sdcard/EasterEgg3DMaker/") + (ScreenFileName);
 		
