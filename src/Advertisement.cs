@@ -144,7 +144,7 @@ public class Advertisement : MonoBehaviour
     }
 	
 	
-	GoogleMobileAdBanner banner1;
+	static GoogleMobileAdBanner banner1;
 	static bool Banner1IsLoading = false;
 	static bool Banner1IsReady = false;
 	static bool Banner1HideAfterLoad = false;
@@ -197,7 +197,7 @@ public class Advertisement : MonoBehaviour
 		
 		if (Banner1IsReady)
 		{
-			INSTANCE.banner1.Show ();
+			banner1.Show ();
 			GA.API.Design.NewEvent ("banner1 ad show");
 		}
 		else
@@ -216,7 +216,7 @@ public class Advertisement : MonoBehaviour
 		
 		if (Banner1IsReady)
 		{
-			INSTANCE.banner1.Hide ();
+			banner1.Hide ();
 			Banner1HideAfterLoad = false;
 		}
 		else if (Banner1IsLoading)
@@ -226,7 +226,7 @@ public class Advertisement : MonoBehaviour
 	}
 	
 	
-	GoogleMobileAdBanner banner2;
+	static GoogleMobileAdBanner banner2;
 	static bool Banner2IsLoading = false;
 	static bool Banner2IsReady = false;
 	static bool Banner2HideAfterLoad = false;	
@@ -266,7 +266,7 @@ public class Advertisement : MonoBehaviour
 		
 		if (Banner2IsReady)
 		{
-			INSTANCE.banner2.Show ();
+			banner2.Show ();
 			GA.API.Design.NewEvent ("banner2 ad show");
 		}
 		else
@@ -283,7 +283,7 @@ public class Advertisement : MonoBehaviour
 		
 		if (Banner2IsReady)
 		{
-			INSTANCE.banner2.Hide ();
+			banner2.Hide ();
 			Banner2HideAfterLoad = false;
 		}
 		else if (Banner2IsLoading)

@@ -88,6 +88,7 @@ public class AndroidAdMobController : MonoBehaviour
 		Debug.Log("AdMob: interstitial loading");
 		Answer(() =>
 		{
+			Debug.Log("AdMob: interstitial loaded");
 			interstitialLoaded = true;
 			events.dispatch("on_interstitial_ad_loaded");
 		});
