@@ -10,9 +10,15 @@ using Xunit;
 /// <summary>Starts the example as a new run of the program would, and plays its commands.</summary>
 static class Play
 {
-	public static unsafe void Start(params string[] args)
+	public static void Start(params string[] args)
 	{
-		// A new run: every static back to its first value.
+		Reset();
+		Program.Start(args);
+	}
+
+	/// <summary>A new run: every static back to its first value.</summary>
+	public static unsafe void Reset()
+	{
 		foreach (Type type in new[] { typeof(Program), typeof(Compass), typeof(iTween), typeof(GameObject) }.SelectMany(t => t.Assembly.GetTypes()))
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
@@ -21,7 +27,6 @@ static class Play
 			if (type.TypeInitializer != null)
 				((delegate*<void>)type.TypeInitializer.MethodHandle.GetFunctionPointer())();
 		}
-		Program.Start(args);
 	}
 
 	public static void Run(params string[] commands)

@@ -45,9 +45,10 @@ namespace UnityEngine
 				Frame();
 		}
 
-		/// <summary>Start once before a behaviour's first frame, then FixedUpdate, Update, coroutines and OnGUI.</summary>
+		/// <summary>Start once before a behaviour's first frame, then FixedUpdate, Update, coroutines and the GUI.</summary>
 		public static void Frame()
 		{
+			Time.frameCount++;
 			for (bool startedAny = true; startedAny; )
 			{
 				startedAny = false;
@@ -65,19 +66,15 @@ namespace UnityEngine
 				if (routine.wake <= time + 0.0001f)
 					Resume(routine);
 
-			draws = new List<string>();
-			foreach (MonoBehaviour behaviour in Behaviours().OrderBy(DepthOf))
-			{
-				guiCaller = behaviour;
-				Call(behaviour, "OnGUI");
-			}
-			guiCaller = null;
+			// The click's pass goes front to back, the lowest depth first; the drawing pass back to front.
+			if (click != null)
+				GuiPass(Behaviours().OrderBy(DepthOf));
 			click = null;
+			GuiPass(Behaviours().OrderByDescending(DepthOf));
 
 			foreach (Object obj in destroyQueue.ToArray())
 				Remove(obj);
 			destroyQueue.Clear();
-			Time.frameCount++;
 			if (pendingLevel != null)
 				LoadLevel(pendingLevel.Value);
 		}
@@ -193,6 +190,17 @@ namespace UnityEngine
 			{
 				scriptCalls--;
 			}
+		}
+
+		static void GuiPass(IEnumerable<MonoBehaviour> behaviours)
+		{
+			draws = new List<string>();
+			foreach (MonoBehaviour behaviour in behaviours)
+			{
+				guiCaller = behaviour;
+				Call(behaviour, "OnGUI");
+			}
+			guiCaller = null;
 		}
 
 		static MonoBehaviour[] Behaviours()

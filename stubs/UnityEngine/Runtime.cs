@@ -63,8 +63,8 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// One pass a frame. The draws are kept for the host; a button takes the host's click when the
-	/// click lies in it, and the first such button uses it up. Lower depths come first.
+	/// A button takes the host's click when the click lies in it, and the first such button uses it
+	/// up; the draws of the last pass are kept for the host.
 	/// </summary>
 	public static class GUI
 	{
