@@ -53,6 +53,7 @@ public class LevelTests
 		Assert.False(Play.Drawn("label 1:30.04"));
 		Play.Run("frame 102");
 		Assert.True(Play.Drawn("label 1:30.04"));
+		Assert.True(Play.Drawn("label 2:00 (648, 412, 128, 64)"));
 		Assert.Equal(1, Play.Count("sound starClip pitch 0.5"));
 		Assert.Equal(0, Play.Count("sound starClip pitch 0.75"));
 		Assert.Equal(2, Host.Draws.FindAll(d => d.StartsWith("texture starEmptyTexture")).Count);
