@@ -134,10 +134,10 @@ namespace UnityEngine
 				Print(line);
 		}
 
-		internal static int DepthOf(MonoBehaviour behaviour)
+		static int DepthOf(MonoBehaviour behaviour)
 		{
 			int depth;
-			return behaviour != null && depths.TryGetValue(behaviour, out depth) ? depth : 0;
+			return depths.TryGetValue(behaviour, out depth) ? depth : 0;
 		}
 
 		/// <summary>Calls the method of that name, private too, declared by the component's class or a base of it; only on active objects.</summary>

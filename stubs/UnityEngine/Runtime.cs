@@ -70,7 +70,6 @@ namespace UnityEngine
 	{
 		public static int depth
 		{
-			get { return Host.DepthOf(Host.guiCaller); }
 			set { Host.depths[Host.guiCaller] = value; }
 		}
 
