@@ -50,8 +50,8 @@ public class AndroidPlugin : MonoBehaviour
 	{
 		string sourceFile = Path.Combine (dir, imageName);
 		
-		// Names only change once per second.
-		string ScreenFileName = ("Egg_Screenshot_") + DateTime.Now.ToString (("MMddyyyyHHmmss")) + (".png");
+		// Names change every millisecond.
+		string ScreenFileName = ("Egg_Screenshot_") + DateTime.Now.ToString (("MMddyyyyHHmmssfff")) + (".png");
 		
 		string destFile = ("/sdcard/EasterEgg3DMaker/") + (ScreenFileName);
 		
@@ -61,9 +61,10 @@ public class AndroidPlugin : MonoBehaviour
 		LAST_SCREEN_DIR_NAME = ("/sdcard/EasterEgg3DMaker/");
 		
 		
-		// A missing source is skipped silently. File.Move throws if destFile already exists.
+		// A missing source is skipped silently. The folder is made on the first save.
 		if (File.Exists (sourceFile))
 		{
+			Directory.CreateDirectory (LAST_SCREEN_DIR_NAME);
 			System.IO.File.Move (sourceFile, destFile);   
 		}
 

@@ -151,12 +151,13 @@ public class ServicesTests
 			"my.android.game.AdMobUnityActivity.share(Title, Body, /dir, shot.png)",
 			"my.android.game.AdMobUnityActivity.showToast(Saved)" }, Host.Log.GetRange(Host.Log.Count - 3, 3));
 
-		Directory.CreateDirectory("/sdcard/EasterEgg3DMaker/");
+		if (Directory.Exists("/sdcard/EasterEgg3DMaker/"))
+			Directory.Delete("/sdcard/EasterEgg3DMaker/", true);
 		string dir = Directory.CreateTempSubdirectory().FullName;
 		File.WriteAllText(Path.Combine(dir, "shot.png"), "");
 		string hour = DateTime.Now.ToString("HH");
 		AndroidPlugin.screenToGallery(dir, "shot.png");
-		Assert.Matches(@"^Egg_Screenshot_\d{14}\.png$", AndroidPlugin.LAST_SCREEN_FILE_NAME);
+		Assert.Matches(@"^Egg_Screenshot_\d{17}\.png$", AndroidPlugin.LAST_SCREEN_FILE_NAME);
 		Assert.Contains(AndroidPlugin.LAST_SCREEN_FILE_NAME.Substring(23, 2), new[] { hour, DateTime.Now.ToString("HH") });
 		Assert.Equal("/sdcard/EasterEgg3DMaker/", AndroidPlugin.LAST_SCREEN_DIR_NAME);
 		Assert.True(File.Exists(AndroidPlugin.LAST_SCREEN_NAME));
