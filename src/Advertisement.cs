@@ -47,6 +47,7 @@ public class Advertisement : MonoBehaviour
 		if (IsInterstisialsAdReady_Show)
 		{
 			GA.API.Design.NewEvent ("Full ad show after no ready");
+			IsInterstisialsAdReady = true;
             Advertisement.showAd();
 			IsInterstisialsAdReady_Show = false;
 			IsInterstisialsAdReady = false;
@@ -304,7 +305,7 @@ public class Advertisement : MonoBehaviour
 		adCount = 0;
 		
 		
-		if (IsInterstisialsAdReady || IsInterstisialsAdReady_Show)
+		if (IsInterstisialsAdReady)
 		{
 			GA.API.Design.NewEvent ("Full ad show");
 			IsInterstisialsAdReady_Show = false;
