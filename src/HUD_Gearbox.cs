@@ -69,13 +69,13 @@ public class HUD_Gearbox : MonoBehaviour
 		{
 			int fingerCount = Input.touchCount;
             
-            // First frees the tracked finger if it lifted, so a new touch that begins in the same
-            // frame can be accepted.
+            // First frees the tracked finger if it lifted or was cancelled, so a new touch that begins
+            // in the same frame can be accepted.
             for (int i = 0; i < fingerCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
 
-                if (touch.phase == TouchPhase.Ended)
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     if (fingerId == touch.fingerId)
                     {

@@ -43,7 +43,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Ended }
+	public enum TouchPhase { Began, Ended, Canceled }
 
 	public struct Touch
 	{
