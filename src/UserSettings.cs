@@ -27,8 +27,7 @@ public class UserSettings
 	public static void SaveLevelResult(int stars, float time)
 	{
 		int level = GameCore.GetActiveLevelId();
-		float bestTime = GetLevelTime(level);
-		if (bestTime == 0 || time < bestTime)
+		if (GameCore.CheckUserBestTime(time))
 		{
 			PlayerPrefs.SetFloat(LevelKey("time", level), time);
 		}
