@@ -140,8 +140,6 @@ public class Advertisement : MonoBehaviour
 	public void initADD (bool tablet)
 	{
 
-        string ua; float ub;
-
     }
 	
 	
