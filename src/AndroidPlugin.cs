@@ -51,21 +51,21 @@ public class AndroidPlugin : MonoBehaviour
 		string sourceFile = Path.Combine (dir, imageName);
 		
 		// Names change every millisecond.
-		string ScreenFileName = ("Egg_Screenshot_") + DateTime.Now.ToString (("MMddyyyyHHmmssfff")) + (".png");
+		string ScreenFileName = "Egg_Screenshot_" + DateTime.Now.ToString ("MMddyyyyHHmmssfff") + ".png";
 		
-		string destFile = ("/sdcard/EasterEgg3DMaker/") + (ScreenFileName);
+		string destFile = "/sdcard/EasterEgg3DMaker/" + ScreenFileName;
 		
 		// These are recorded even when the source file is missing and nothing gets moved.
 		LAST_SCREEN_NAME = destFile;
 		LAST_SCREEN_FILE_NAME = ScreenFileName;
-		LAST_SCREEN_DIR_NAME = ("/sdcard/EasterEgg3DMaker/");
+		LAST_SCREEN_DIR_NAME = "/sdcard/EasterEgg3DMaker/";
 		
 		
 		// A missing source is skipped silently. The folder is made on the first save.
 		if (File.Exists (sourceFile))
 		{
 			Directory.CreateDirectory (LAST_SCREEN_DIR_NAME);
-			System.IO.File.Move (sourceFile, destFile);   
+			File.Move (sourceFile, destFile);   
 		}
 
 
