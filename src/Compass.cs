@@ -217,7 +217,7 @@ public class Compass : MonoBehaviour
 		
 		// Random.Range with ints excludes the upper bound, so the final waypoint is never chosen.
 		int length = activeWaypoint.Length - 1;
-		int index = Mathf.FloorToInt( Random.Range(0, length) );
+		int index = Random.Range(0, length);
 		GameObject nextWaypoint = Instantiate(dust_storm_prefab, activeWaypoint[index].gameObject.transform.position, activeWaypoint[index].gameObject.transform.rotation) as GameObject;
 		
 	}

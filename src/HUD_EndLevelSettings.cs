@@ -211,6 +211,6 @@ public class HUD_EndLevelSettings : HUD_Label
 	//Functions --------------------------------
 	private Texture2D GetStarTexture(bool full)
 	{
-		return (full ? starFullTexture : starEmptyTexture) as Texture2D;
+		return full ? starFullTexture : starEmptyTexture;
 	}
 }
