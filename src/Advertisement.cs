@@ -134,8 +134,8 @@ public class Advertisement : MonoBehaviour
 
 	public static int addType = SMART;
 	
-	const int MEDIUM = 1;
-	const int SMART = 2;
+	public const int MEDIUM = 1;
+	public const int SMART = 2;
 	
 	public void initADD (bool tablet)
 	{

@@ -43,9 +43,9 @@ public class HUD_Failed_Settings : HUD_Settings
 		float item_size = Settings.scaleY(ITEMS_SIZE);
 		
 		float distance_y = 0;
-		// Ad type 1 puts the buttons 40 px below the middle of the screen, clear of a centred ad.
+		// The medium ad puts the buttons 40 px below the middle of the screen, clear of a centred ad.
 		// Any other type puts them 40 px above a bottom ad.
-		if (Advertisement.addType == 1)
+		if (Advertisement.addType == Advertisement.MEDIUM)
 		{
 			distance_y = Screen.height / 2f + Advertisement.AD_HEIGHT / 2f + 40;
 		}

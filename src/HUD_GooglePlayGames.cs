@@ -100,9 +100,9 @@ public class HUD_GooglePlayGames : MonoBehaviour
                                 Settings.scaleY(loginTexture.height) * 1.5f
         );
         loginTextureRect.x = Screen.width / 2f - loginTextureRect.width / 2;
-        if (Advertisement.addType == 2)
+        if (Advertisement.addType == Advertisement.SMART)
         {
-        	// Ad type 2 centres the prompt in the area above the bottom ad.
+        	// The smart ad type centres the prompt in the area above the bottom ad.
         	loginTextureRect.y = (Screen.height - Advertisement.AD_HEIGHT) / 2f - loginTextureRect.height / 2;
         }
         else
