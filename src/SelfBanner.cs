@@ -24,7 +24,7 @@ public class SelfBanner : MonoBehaviour {
 		
 		
 		
-		bool promoInRussia = PlayerPrefsX.GetBool("Promo Click", false);
+		bool promoClicked = PlayerPrefsX.GetBool("Promo Click", false);
 		
 
 		
@@ -35,7 +35,7 @@ public class SelfBanner : MonoBehaviour {
 		
 		if (promoCount == 2 || promoCount == 4)
 		{
-            if(!promoInRussia)
+            if(!promoClicked)
             {
 				visible = true;
 			}
