@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Random = UnityEngine.Random;
-using Quaternion = UnityEngine.Quaternion;
 
 public class TreeCreator : MonoBehaviour {
 
