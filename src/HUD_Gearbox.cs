@@ -55,11 +55,11 @@ public class HUD_Gearbox : MonoBehaviour
         // Only gears 1 and -1 get a texture; any other value draws no knob.
         if (Car.GEAR_ID == 1)
         {
-		    GUI.DrawTexture(new Rect(rect.x , rect.y , rect.width , rect.height), knob1Texture);
+		    GUI.DrawTexture(rect, knob1Texture);
 		}
 		else if (Car.GEAR_ID == -1)
 		{
-		    GUI.DrawTexture(new Rect(rect.x , rect.y , rect.width , rect.height), knob2Texture);
+		    GUI.DrawTexture(rect, knob2Texture);
 		}
 	}
 	
@@ -96,7 +96,7 @@ public class HUD_Gearbox : MonoBehaviour
                     {
 	                    // Touch y counts from the bottom, while GUI rects count from the top,
 	                    // hence the flip.
-	                    if (inRect(touch.position.x, Screen.height - touch.position.y, new Rect(rect.x, rect.y, rect.width, rect.height)))
+	                    if (inRect(touch.position.x, Screen.height - touch.position.y, rect))
 	                    {
 	                        // Toggles between 1 and -1; this relies on GEAR_ID being either 1 or
 	                        // -1.
@@ -116,7 +116,7 @@ public class HUD_Gearbox : MonoBehaviour
 		}
 		else
 		{		
-	        if (GUI.Button(new Rect(rect.x , rect.y , rect.width , rect.height), ""))
+	        if (GUI.Button(rect, ""))
 	        {
 	            Car.GEAR_ID *= -1;
 	            
